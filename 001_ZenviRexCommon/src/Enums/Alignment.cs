@@ -1,0 +1,8 @@
+namespace ZenviRex.Common.Enums
+{
+    public enum Alignment
+    {
+        Left,
+        Right
+    }
+}

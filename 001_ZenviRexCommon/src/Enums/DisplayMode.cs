@@ -1,0 +1,9 @@
+namespace ZenviRex.Common.Enums
+{
+    public enum DisplayMode
+    {
+        Medium,
+        Full,
+        Thumbnail
+    }
+}
