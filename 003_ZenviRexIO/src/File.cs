@@ -65,7 +65,7 @@ namespace ZenviRex.IO
                     m_fileName = item.ImageFile + ".med.jpg";
                     break;
 
-                case ZenviRex.Common.Enums.DisplayMode.Thumb:
+                case ZenviRex.Common.Enums.DisplayMode.Thumbnail:
                     m_fileName = item.ImageFile + ".thumb.jpg";
                     break;
             }
@@ -190,7 +190,7 @@ namespace ZenviRex.IO
                     case "full":
                         return ZenviRex.Common.Enums.DisplayMode.Full;
                     default:
-                        return ZenviRex.Common.Enums.DisplayMode.Thumb;
+                        return ZenviRex.Common.Enums.DisplayMode.Thumbnail;
                 }
             }
         }
@@ -210,7 +210,7 @@ namespace ZenviRex.IO
                             return ZenviRex.Common.Enums.DownloadMode.Download;
                     }
                 }
-                return ZenviRex.Common.Enums.DownloadMode.Preview;
+                return ZenviRex.Common.Enums.DownloadMode.Display;
             }
         }
 
