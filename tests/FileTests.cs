@@ -5,6 +5,8 @@ using System.Drawing.Imaging;
 using System.IO;
 using Xunit;
 using ZenviRex.Common.Enums;
+using ZenviRex.Common.Objects;
+using ZenviRex.DataLogic;
 
 namespace ZenviRex.Tests
 {
@@ -86,6 +88,19 @@ namespace ZenviRex.Tests
             IO.File.DeletePictureFiles(imageFile);
 
             Assert.Empty(Directory.GetFiles(m_filePath, Path.GetFileName(imageFile) + "*"));
+        }
+
+        [Fact]
+        public void FileByItemGuidNamesThePictureForTheDisplayMode()
+        {
+            Item item = new Item { Guid = Guid.NewGuid(), ImageFile = "lamp-" + Guid.NewGuid() };
+            Data.CreateItem(item);
+            string guid = item.Guid.ToString();
+
+            Assert.Equal(item.ImageFile + ".med.jpg", new IO.File(guid, "display", "med", true).FileName);
+            Assert.Equal(item.ImageFile + ".jpg", new IO.File(guid, "display", "full", true).FileName);
+            Assert.Equal(item.ImageFile + ".thumb.jpg", new IO.File(guid, "display", "thumb", true).FileName);
+            Assert.Throws<IOException>(() => new IO.File("", "display", "med", true));
         }
     }
 }
