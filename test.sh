@@ -21,6 +21,6 @@ mariadb -e "SET GLOBAL old_mode = 'UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS';
     CREATE DATABASE IF NOT EXISTS zenvirex;
     CREATE USER IF NOT EXISTS 'zenvirex'@'localhost' IDENTIFIED BY 'zenvirex';
     GRANT ALL ON zenvirex.* TO 'zenvirex'@'localhost';"
-mariadb zenvirex < 002_ZenviRexDataLogic/sql/schema.sql
+mariadb zenvirex < ZenviRex.DataLogic/sql/schema.sql
 
 dotnet test tests
