@@ -31,11 +31,11 @@ namespace ZenviRex.IO
         /// <param name="downloadMode_">Determines if load in this file will cause the browser to download the file or to display it in the page</param>
         public File(string fileName_, string downloadMode_)
         {
-            if (fileName_ == null || fileName_.ToString().Length == 0)
+            if (fileName_ == null || fileName_.Length == 0)
             {
                 throw new Exception("File name passed cannot be empty nor null");
             }
-            m_fileName = fileName_.ToString();
+            m_fileName = fileName_;
             m_downloadMode = downloadMode_;
 
             if (!IsInsideFileDirectory() || !System.IO.File.Exists(this.FilePath))
@@ -49,7 +49,7 @@ namespace ZenviRex.IO
             m_downloadMode = downloadMode_;
             m_displayMode = displayMode_;
 
-            if (Guid_ == null || Guid_.ToString().Length == 0)
+            if (Guid_ == null || Guid_.Length == 0)
             {
                 throw new IOException("Identifier passed cannot be empty nor null");
             }
@@ -106,14 +106,11 @@ namespace ZenviRex.IO
                 int imageWidthThumbnail = Convert.ToInt32(ConfigurationSettings.AppSettings["ImageWidthThumbnail"]);
                 ImageSize imageSize = new ImageSize(originalImage.Height, originalImage.Width, imageWidth, imageWidthThumbnail);
 
-                double ratio = image.Ratio(originalImage.Width, imageWidth);
-
                 string extension = "jpg";
-                string name = fileName_;
-                string filePath = Path.Combine(folderName_, string.Format("{0}-{2}.{1}", name, extension, itemGuid_));
+                string filePath = Path.Combine(folderName_, string.Format("{0}-{2}.{1}", fileName_, extension, itemGuid_));
 
-                string fileMedPath = Path.Combine(folderName_, string.Format("{0}-{3}{1}.{2}", name, ".med", extension, itemGuid_));
-                string fileThumbPath = Path.Combine(folderName_, string.Format("{0}-{3}{1}.{2}", name, ".thumb", extension, itemGuid_));
+                string fileMedPath = Path.Combine(folderName_, string.Format("{0}-{3}{1}.{2}", fileName_, ".med", extension, itemGuid_));
+                string fileThumbPath = Path.Combine(folderName_, string.Format("{0}-{3}{1}.{2}", fileName_, ".thumb", extension, itemGuid_));
 
                 originalImage.Save(filePath, ImageFormat.Jpeg);
 
